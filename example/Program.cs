@@ -1,13 +1,14 @@
 // The host's part: one player per amplitude, the first local; 10 s at 60 frames a second, the last
 // player dying after 5.
 using System;
+using System.Globalization;
 using System.Linq;
 using Dissonance;
 using FortniteModels;
 using GameNetcodeStuff;
 using UnityEngine;
 
-var round = Host.Start(args.Select(float.Parse).ToArray());
+var round = Host.Start(args.Select(arg => float.Parse(arg, CultureInfo.InvariantCulture)).ToArray());
 var shut = new int[args.Length];
 for (int second = 1; second <= 10; second++)
 {
