@@ -59,8 +59,9 @@ public class ModTests
         for (int frame = 0; frame < 360; frame++)
         {
             Frames(1);
-            reopened |= shut && Host.Weight(round, 0, "Blink") == 0f;
-            shut |= Host.Weight(round, 0, "Blink") == 100f;
+            float weight = Host.Weight(round, 0, "Blink");
+            reopened |= shut && weight == 0f;
+            shut |= weight == 100f;
             Assert.Equal(0f, Host.Weight(round, 1, "Blink"));
         }
         Assert.True(reopened);
