@@ -30,8 +30,7 @@ namespace FortniteModels
             // Called now so the voice state is looked up at once rather than waiting for Update.
             bodyReplaceComponent.init();
 
-            var bodyReplaceRenderer2 = replacementModel.transform.Find("Body").gameObject; //Path to mesh that needs to have the script applied on it. Make sure that it's a SkinnedMeshRenderer, MeshRenderer won't work.
-            var bodyReplaceComponent2 = bodyReplaceRenderer2.AddComponent(typeof(Blinking)) as Blinking; //Add your code to said mesh.
+            var bodyReplaceComponent2 = bodyReplaceRenderer.AddComponent(typeof(Blinking)) as Blinking; //Add your code to said mesh.
             // Blinking reads player in Update, so it must be set before the first frame.
             bodyReplaceComponent2.player = this.controller; //replace player
         }
