@@ -23,29 +23,29 @@ namespace FortniteModels
          protected override void AddModelScripts()
         {
 
-            var bodyReplaceRenderer = replacementModel.transform.Find("Body").gameObject; //Path to mesh that needs to have the script applied on it. Make sure that it's a SkinnedMeshRenderer, MeshRenderer won't work.
+            var bodyObject = replacementModel.transform.Find("Body").gameObject; //Path to mesh that needs to have the script applied on it. Make sure that it's a SkinnedMeshRenderer, MeshRenderer won't work.
             // JawMovement finds the SkinnedMeshRenderer on this same object in its Start.
-            var bodyReplaceComponent = bodyReplaceRenderer.AddComponent(typeof(JawMovement)) as JawMovement; //Add your code to said mesh.
-            bodyReplaceComponent.player = this.controller; //replace player
+            var jawMovement = bodyObject.AddComponent(typeof(JawMovement)) as JawMovement; //Add your code to said mesh.
+            jawMovement.player = this.controller; //replace player
             // Called now so the voice state is looked up at once rather than waiting for Update.
-            bodyReplaceComponent.init();
+            jawMovement.init();
 
-            var bodyReplaceComponent2 = bodyReplaceRenderer.AddComponent(typeof(Blinking)) as Blinking; //Add your code to said mesh.
+            var blinking = bodyObject.AddComponent(typeof(Blinking)) as Blinking; //Add your code to said mesh.
             // Blinking reads player in Update, so it must be set before the first frame.
-            bodyReplaceComponent2.player = this.controller; //replace player
+            blinking.player = this.controller; //replace player
         }
 
         protected override void OnDeath()
         {
             SkinnedMeshRenderer[] skinnedMeshRenderers = replacementDeadBody.GetComponentsInChildren<SkinnedMeshRenderer>();
             // Only the first renderer found under the dead body gets the expression.
-            SkinnedMeshRenderer bodyReplaceComponent = skinnedMeshRenderers.Any() ? skinnedMeshRenderers.First() : null;
+            SkinnedMeshRenderer deadBodyRenderer = skinnedMeshRenderers.Any() ? skinnedMeshRenderers.First() : null;
 
 
-            if (bodyReplaceComponent != null) 
+            if (deadBodyRenderer != null) 
             {
                 // Sets blend shape index 20 fully on for the dead body expression.
-                bodyReplaceComponent.SetBlendShapeWeight(20, 100f); 
+                deadBodyRenderer.SetBlendShapeWeight(20, 100f); 
             }
 
         }
