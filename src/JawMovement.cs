@@ -13,7 +13,7 @@ public class JawMovement : MonoBehaviour
     /// <summary>
     /// Amplitude is scaled by this; an amplitude of 0.05 gives 50 before clamping to maxJawOpening.
     /// </summary>
-    public float sensibility = 1000f;
+    public float sensitivity = 1000f;
 
     public PlayerControllerB player;
     public SkinnedMeshRenderer skinnedMeshRenderer;
@@ -49,7 +49,7 @@ public class JawMovement : MonoBehaviour
                 {
                     if (player.isPlayerDead == false)
                     {
-                        currentJawOpening = Mathf.Clamp(voice.Amplitude * sensibility, 0f, maxJawOpening);
+                        currentJawOpening = Mathf.Clamp(voice.Amplitude * sensitivity, 0f, maxJawOpening);
                     }
                     else
                     {
